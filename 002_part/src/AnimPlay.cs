@@ -1,0 +1,47 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class AnimPlay : MonoBehaviour
+{
+	public Animator anim;
+
+	public string[] animationName;
+
+	public bool randomPlay;
+
+	public int animNumber;
+
+	public AnimPlay()
+	{
+		randomPlay = true;
+	}
+
+	public new virtual void Start()
+	{
+		if (randomPlay)
+		{
+			// The int Range excludes its maximum, so the index is 0 to Length-1. With an empty
+			// array the lookup below throws.
+			animNumber = UnityEngine.Random.Range(0, animationName.Length);
+			Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Randomically playing death animation '", animationName[animNumber]), "'."));
+		}
+		else
+		{
+			// animNumber must already be a valid index into animationName.
+			Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Animation '", animationName[animNumber]), "' was previously defined to play."));
+		}
+		anim = (Animator)gameObject.GetComponent(typeof(Animator));
+		anim.Play(animationName[animNumber]);
+	}
+
+	public new virtual void Update()
+	{
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,32 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class CutsceneTrigger : MonoBehaviour
+{
+	public GameMaster_03 GameMaster;
+
+	public CutsceneTrigger()
+	{
+	}
+
+	public new virtual void OnTriggerEnter(Collider col)
+	{
+		if (col.tag == "TankObject")
+		{
+			CallGameMaster();
+		}
+	}
+
+	public virtual void CallGameMaster()
+	{
+		((BoxCollider)GetComponent(typeof(BoxCollider))).enabled = false;
+		StartCoroutine(GameMaster.startCutscene());
+	}
+
+	public virtual void Main()
+	{
+	}
+}

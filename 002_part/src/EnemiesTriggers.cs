@@ -1,0 +1,45 @@
+using System;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class EnemiesTriggers : MonoBehaviour
+{
+	public bool isMain;
+
+	public GameObject[] EnemyGroups;
+
+	public EnemiesTriggers MainScript;
+
+	public EnemiesTriggers()
+	{
+	}
+
+	public new virtual void Start()
+	{
+		if (!isMain)
+		{
+			// Takes the EnemiesTriggers found on the GameObject that MainScript belongs to.
+			MainScript = (EnemiesTriggers)MainScript.GetComponent("EnemiesTriggers");
+		}
+	}
+
+	public new virtual void Update()
+	{
+	}
+
+	public virtual void Events(int isEvent)
+	{
+		// Only event 0 is handled, and it activates the first enemy group.
+		if (isEvent == 0)
+		{
+			MainScript.EnemyGroups[isEvent].SetActive(true);
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,27 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class TriggerCollider : MonoBehaviour
+{
+	public GameObject objectToEnable;
+
+	public TriggerCollider()
+	{
+	}
+
+	public new virtual void OnTriggerEnter(Collider col)
+	{
+		// There is no one-shot guard, so each entry calls SetActive(true) again.
+		if (col.tag == "Player" || col.tag == "TankObject")
+		{
+			objectToEnable.SetActive(true);
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

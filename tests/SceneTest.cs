@@ -19,6 +19,36 @@ public abstract class SceneTest
         return Engine.Fill(go.AddComponent<T>());
     }
 
+    // The player object with main_Player and the walker, and under it the gun (GunJS) holding the four
+    // weapons by name, each with its sounds and animations; the saved weapon is the one chosen.
+    protected static GunJS Player(string weapon, out main_Player player)
+    {
+        PlayerPrefs.SetString("currentWeapon", weapon);
+        player = Script<main_Player>("Player");
+        player.DemoFppCharaJS = player.gameObject.AddComponent<DemoFppCharaJS>();
+        var arms = new GameObject("arms");
+        arms.transform.parent = player.transform;
+        var gun = player.GunJS = Script<GunJS>("gun", arms);
+        gun.playAudioObject.AddComponent<playAudio>();
+        gun.Weapons = player.Weapons = new GameObject[4];
+        for (int i = 0; i < 4; i++)
+        {
+            gun.Weapons[i] = new GameObject(new[] { "1911", "m4a1", "m1897", "hand" }[i]);
+            gun.Weapons[i].AddComponent<Animation>();
+            gun.Weapons[i].transform.parent = gun.transform;
+        }
+        return gun;
+    }
+
+    protected static int Count(string name) => Engine.Objects.FindAll(o => o.name == name).Count;
+
+    protected static GameObject Tagged(string tag)
+    {
+        var go = new GameObject(tag) { tag = tag };
+        go.AddComponent<BoxCollider>();
+        return go;
+    }
+
     // A tap on the named button, whose collider sits where the GUI camera's ray from the tap meets it.
     protected static void Tap(string button)
     {

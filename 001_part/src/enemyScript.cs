@@ -51,7 +51,7 @@ public class enemyScript : MonoBehaviour
 	{
 		CanInstRagdoll = true;
 		// Read once here; an M240 bullet hit later overwrites it.
-		currentWeapon = PlayerPrefs.GetString("currentWeapons");
+		currentWeapon = PlayerPrefs.GetString("currentWeapon");
 	}
 
 	public virtual System.Collections.IEnumerator goDownEvent()
@@ -68,8 +68,9 @@ public class enemyScript : MonoBehaviour
 		if (col.tag == "PlayerProjectile" && bodyPart != 0)
 		{
 			// A part collider passes the hit to c, which holds the shared life; bodyPart 0 takes
-			// no part-based damage here.
+			// no part-based damage here. The hit flashes the player's hit reticle.
 			c.Damage(bodyPart);
+			GunJS.Hitted = true;
 		}
 		if (col.tag == "PlayerBullet_M240")
 		{
@@ -104,6 +105,23 @@ public class enemyScript : MonoBehaviour
 		}
 	}
 
+	public virtual void Update()
+	{
+		// Life run out kills the soldier once, the way an explosion does.
+		if (EnemyLife <= 0 && !dying)
+		{
+			dying = true;
+			if ((bool)MainObj)
+			{
+				c.InstantiateRagdoll();
+			}
+			else
+			{
+				InstantiateRagdoll();
+			}
+		}
+	}
+
 	public virtual void InstantiateRagdoll()
 	{
 		if (CanInstRagdoll)
@@ -132,6 +150,7 @@ public class enemyScript : MonoBehaviour
 		if (n == 1)
 		{
 			EnemyLife -= 100 * num;
+			main_Player.HeadShot = true;
 			UnityEngine.Object.Instantiate(headShot, gameObject.transform.position, gameObject.transform.rotation);
 			Debug.Log(RuntimeServices.op_Addition("Part: ", n));
 		}

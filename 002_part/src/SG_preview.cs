@@ -84,11 +84,10 @@ public class SG_preview : MonoBehaviour
 		camera.fieldOfView = 50;
 		target.animation.Play("fire");
 		yield return new WaitForSeconds(0.3f);
-		// pumpnumber cycles 0, 1, 0, so only the first two pumplist clips ever play, and the list
-		// needs at least two entries.
+		// pumpnumber cycles through every pumplist clip, back to 0 after the last.
 		target.animation.Play(pumplist[pumpnumber].name);
 		pumpnumber++;
-		if (pumpnumber == 2)
+		if (pumpnumber == pumplist.Length)
 		{
 			pumpnumber = 0;
 		}

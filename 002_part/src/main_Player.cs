@@ -153,9 +153,8 @@ public class main_Player : MonoBehaviour
 			StartCoroutine(headShotEvent());
 		}
 
-		// Only life below zero kills, so exactly 0 survives. The dead flag keeps Die from starting
-		// again every frame.
-		if (PlayerLife < 0 && !dead)
+		// Life at or below zero kills. The dead flag keeps Die from starting again every frame.
+		if (PlayerLife <= 0 && !dead)
 		{
 			StartCoroutine(Die());
 		}

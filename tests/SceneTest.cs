@@ -30,6 +30,7 @@ public abstract class SceneTest
         arms.transform.parent = player.transform;
         var gun = player.GunJS = Script<GunJS>("gun", arms);
         gun.playAudioObject.AddComponent<playAudio>();
+        foreach (var reticle in gun.Reticles) reticle.gameObject.AddComponent<Renderer>();
         gun.Weapons = player.Weapons = new GameObject[4];
         for (int i = 0; i < 4; i++)
         {
@@ -38,6 +39,14 @@ public abstract class SceneTest
             gun.Weapons[i].transform.parent = gun.transform;
         }
         return gun;
+    }
+
+    protected static void Press(string button)
+    {
+        Engine.Button(button, true);
+        Engine.Frame();
+        Engine.Button(button, false);
+        Engine.Frame();
     }
 
     protected static int Count(string name) => Engine.Objects.FindAll(o => o.name == name).Count;

@@ -43,16 +43,26 @@ public class MissionTests : SceneTest
     public void G2_targets_cleared_hand_over_the_turret_and_start_the_waves()
     {
         var gm = Mission1();
+        var music = Script<MusicPlayer>("music");
+        music.Songs[3].name = "firstWaves";
+        PlayerPrefs.SetInt("MusicVolume", 1);
         var body = gm.changeKinematic[0].gameObject.AddComponent<Rigidbody>();
         body.isKinematic = true;
         gm.gameObject.SendMessage("finishFirst");
         Assert.True(DemoFppCharaJS.cannotWalk && gm.weapons[0].animation.IsPlaying("hide"));
         Engine.Run(2);
-        Assert.Equal("firstWaves", MusicPlayer.Command);
+        Assert.Equal(("firstWaves", null, 0f), (music.audio.clip.name, MusicPlayer.Command, music.audio.volume));
         Assert.False(gm.camera_Cutscene2.GetComponent<aimControlFreak>().enabled);
         Engine.Run(7.5f);
         Assert.True(gm.camera_Cutscene2.GetComponent<Alt_GunJS>().enabled && gm.camera_Cutscene2.GetComponent<aimControlFreak>().enabled);
         Assert.True(gm.inGameMenu.enabled && gm.FPP.activeSelf);
+        gm.inGameMenu.gameObject.SetActive(true);
+        Engine.Key(KeyCode.Escape);
+        Engine.Frame();
+        Assert.Equal(0, Time.timeScale);
+        Engine.Key(KeyCode.Escape);
+        Engine.Frame();
+        Assert.Equal(1, Time.timeScale);
         Engine.Run(26);
         Assert.False(body.isKinematic);
         Assert.True(gm.waves[0].activeSelf && gm.waves[1].activeSelf && gm.waves[4].activeSelf && !gm.waves[2].activeSelf);

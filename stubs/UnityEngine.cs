@@ -17,7 +17,6 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 forward => new Vector3(0, 0, 1);
         public static Vector3 up => new Vector3(0, 1, 0);
         public float magnitude => MathF.Sqrt(x * x + y * y + z * z);
@@ -84,12 +83,11 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public float distance;
     }
 
-    public enum KeyCode { None, Escape, Space, Return }
+    public enum KeyCode { None, Escape }
 
-    public enum WrapMode { Default, Once, Loop, PingPong, ClampForever }
+    public enum WrapMode { Default, Loop }
 
     public class AddComponentMenu : Attribute
     {
@@ -110,7 +108,6 @@ namespace UnityEngine
         public override string ToString() => name;
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone((GameObject)original, position, rotation);
-        public static Object Instantiate(Object original) => Engine.Clone((GameObject)original, ((GameObject)original).transform.position, ((GameObject)original).transform.rotation);
         public static void Destroy(Object obj) => Engine.Destroy(obj);
     }
 
@@ -118,7 +115,6 @@ namespace UnityEngine
     public class AudioClip : Object { public float length = Engine.ClipLength; }
     public class AnimationClip : Object { public float length = Engine.ClipLength; }
     public class Texture : Object { }
-    public class Texture2D : Texture { }
 
     public sealed class GameObject : Object
     {
@@ -133,8 +129,6 @@ namespace UnityEngine
             transform = AddComponent<Transform>();
             Engine.Objects.Add(this);
         }
-
-        public GameObject() : this("New Game Object") { }
 
         public bool activeSelf => active;
         public bool activeInHierarchy => active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
@@ -220,7 +214,6 @@ namespace UnityEngine
             }
         }
 
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public Vector3 up => rotation * Vector3.up;
         public Vector3 forward => rotation * Vector3.forward;
@@ -354,8 +347,6 @@ namespace UnityEngine
             }
         }
 
-        public void AddClip(AnimationClip clip, string newName) => this[newName].length = clip.length;
-
         public bool Play(string animation)
         {
             foreach (var s in states.Values) s.enabled = false;
@@ -440,17 +431,17 @@ namespace UnityEngine
             foreach (var box in Engine.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<BoxCollider>()).Where(b => b.enabled))
             {
                 Vector3 min = box.transform.position + box.center - box.size / 2, max = min + box.size;
+                float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
+                float[] lo = { min.x, min.y, min.z }, hi = { max.x, max.y, max.z };
                 float near = 0, far = float.MaxValue;
                 bool hit = true;
+                // The ray's span inside each pair of the box's faces; it hits where the three spans meet.
                 for (int i = 0; i < 3 && hit; i++)
                 {
-                    float o = i == 0 ? ray.origin.x : i == 1 ? ray.origin.y : ray.origin.z;
-                    float d = i == 0 ? ray.direction.x : i == 1 ? ray.direction.y : ray.direction.z;
-                    float lo = i == 0 ? min.x : i == 1 ? min.y : min.z, hi = i == 0 ? max.x : i == 1 ? max.y : max.z;
-                    if (Math.Abs(d) < 1e-9f) hit = o >= lo && o <= hi;
+                    if (Math.Abs(d[i]) < 1e-9f) hit = o[i] >= lo[i] && o[i] <= hi[i];
                     else
                     {
-                        float t1 = (lo - o) / d, t2 = (hi - o) / d;
+                        float t1 = (lo[i] - o[i]) / d[i], t2 = (hi[i] - o[i]) / d[i];
                         near = Math.Max(near, Math.Min(t1, t2));
                         far = Math.Min(far, Math.Max(t1, t2));
                         hit = near <= far;
@@ -459,7 +450,7 @@ namespace UnityEngine
                 if (hit && near < best)
                 {
                     best = near;
-                    hitInfo = new RaycastHit { collider = box, distance = near };
+                    hitInfo = new RaycastHit { collider = box };
                 }
             }
             return hitInfo.collider != null;

@@ -91,21 +91,21 @@ namespace UnityEngine
                 time += Time.deltaTime;
                 foreach (var b in Live()) if (!b.awoken && Running(b)) { b.awoken = true; Call(b, "Awake"); }
                 foreach (var b in Live()) if (!b.started && b.enabled && Running(b)) { b.started = true; Call(b, "Start"); }
-                foreach (var b in Live()) if (b.started && b.enabled && Running(b)) Call(b, "FixedUpdate");
-                foreach (var b in Live()) if (b.started && b.enabled && Running(b)) Call(b, "Update");
+                Broadcast("FixedUpdate");
+                Broadcast("Update");
                 foreach (var a in Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Animation>()).ToList()) a.Advance(Time.deltaTime);
                 foreach (var i in invokes.ToList())
                 {
-                    if (invokes.Contains(i) && Running(i.owner) && time + 1e-6 >= i.next)
+                    if (invokes.Contains(i) && Running(i.owner) && Due(i.next))
                     {
                         i.next += i.rate;
                         Call(i.owner, i.method);
                     }
                 }
                 foreach (var r in routines.ToList())
-                    if (!r.done && r.frame != frame && (r.inner == null || r.inner.done) && time + 1e-6 >= r.wake) Step(r);
+                    if (!r.done && r.frame != frame && (r.inner == null || r.inner.done) && Due(r.wake)) Step(r);
                 routines.RemoveAll(r => r.done);
-                foreach (var b in Live()) if (b.started && b.enabled && Running(b)) Call(b, "OnGUI");
+                Broadcast("OnGUI");
                 foreach (var o in doomed.ToList()) Kill(o);
                 doomed.Clear();
                 invokes.RemoveAll(i => i.owner.destroyed);
@@ -115,6 +115,15 @@ namespace UnityEngine
                 tapped = false;
             }
         }
+
+        // The frame's message to every started, enabled script of an active object.
+        static void Broadcast(string method)
+        {
+            foreach (var b in Live()) if (b.started && b.enabled && Running(b)) Call(b, method);
+        }
+
+        // Simulated time has reached the moment (within float rounding of the frame length).
+        static bool Due(double at) => time + 1e-6 >= at;
 
         public static void Run(float seconds) => Frame((int)Math.Round(seconds / FrameLength));
 

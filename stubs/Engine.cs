@@ -157,9 +157,11 @@ namespace UnityEngine
             mouse = new Vector3(x, y, 0);
         }
 
-        // Two colliders meet: each object's scripts get OnTriggerEnter with the other's collider.
+        // Two colliders meet: each object's scripts get OnTriggerEnter with the other's collider. As in
+        // Unity, a collider that is switched off neither gets nor gives a trigger entry.
         public static void Touch(GameObject a, GameObject b)
         {
+            if (a.collider?.enabled == false || b.collider?.enabled == false) return;
             Send(a, "OnTriggerEnter", b.collider);
             Send(b, "OnTriggerEnter", a.collider);
         }

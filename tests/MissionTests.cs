@@ -147,10 +147,14 @@ public class MissionTests : SceneTest
         var trigger = Script<CutsceneTrigger>("trigger");
         var box = trigger.gameObject.AddComponent<BoxCollider>();
         trigger.GameMaster = gm;
-        Engine.Touch(trigger.gameObject, Tagged("TankObject"));
+        var tank = Tagged("TankObject");
+        Engine.Touch(trigger.gameObject, tank);
         Assert.False(box.enabled);
         Assert.True(gm.cutsceneCam.animation.IsPlaying("finalScene_01"));
-        Engine.Run(22.5f);
+        Engine.Run(3.5f);
+        Engine.Touch(trigger.gameObject, tank);
+        Assert.True(gm.cutsceneCam.animation.IsPlaying("finalScene_02") && !gm.enemiesComing.activeSelf);
+        Engine.Run(19);
         Assert.Equal((1, "loadAsync"), (PlayerPrefs.GetInt("Scene"), Engine.LoadedLevels[^1]));
     }
 

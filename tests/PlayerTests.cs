@@ -49,7 +49,7 @@ public class PlayerTests : SceneTest
         Engine.Run(1.1f);
         Press("Reload");
         Engine.Run(1.1f);
-        Assert.Equal((30, 30), (gun.bulletCount, gun.bulletTotal));
+        Assert.Equal((30, 59), (gun.bulletCount, gun.bulletTotal));
         (gun.bulletCount, gun.bulletTotal) = (0, 4);
         Press("Fire");
         Engine.Run(1.1f);
@@ -72,6 +72,12 @@ public class PlayerTests : SceneTest
         Press("Fire");
         Engine.Run(2.5f);
         Assert.Equal((1, 0, 1), (gun.bulletCount, gun.bulletTotal, Count("noBullet(Clone)")));
+        (gun.bulletCount, gun.bulletTotal) = (0, 36);
+        Engine.Button("Fire", true);
+        Engine.Run(0.5f);
+        Engine.Button("Fire", false);
+        Engine.Run(1.6f);
+        Assert.Equal((1, 35), (gun.bulletCount, gun.bulletTotal));
     }
 
     [Fact]

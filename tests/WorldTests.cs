@@ -174,10 +174,11 @@ public class WorldTests : SceneTest
         events.gameObject.SendMessage("Events", 0);
         Assert.True(main.EnemyGroups[0].activeSelf && !main.EnemyGroups[1].activeSelf);
         var tank = Tagged("TankObject");
-        tank.transform.position = new Vector3(0, 0, 1);
+        push.transform.position = new Vector3(5, 0, 1);
+        tank.transform.position = new Vector3(5, 0, 0);
         Engine.Touch(push.gameObject, tank);
         Engine.Touch(push.gameObject, tank);
-        Assert.Equal((2f, false), (body.velocity.z, obstacle.enabled));
+        Assert.Equal((0f, 2f, false), (body.velocity.x, body.velocity.z, obstacle.enabled));
     }
 
     [Fact]

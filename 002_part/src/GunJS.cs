@@ -394,13 +394,12 @@ public class GunJS : MonoBehaviour
 			isReloading = false;
 			if (Weapon.name != "m1897")
 			{
-				// A full clip moves from the reserve to the magazine. With 30 rounds loaded out of
-				// 60 in reserve, the reserve drops to 30, and any rounds still in the magazine are
-				// dropped.
+				// The reserve fills the magazine up. With 29 rounds left in the magazine and 60 in
+				// reserve, the reserve drops to 59.
 				if (bulletTotal >= bulletCapacity)
 				{
+					bulletTotal -= bulletCapacity - bulletCount;
 					bulletCount = bulletCapacity;
-					bulletTotal -= bulletCapacity;
 				}
 				else if (bulletTotal < bulletCapacity)
 				{
@@ -437,7 +436,9 @@ public class GunJS : MonoBehaviour
 		if (!alreadyShotgunReload)
 		{
 			Weapon.animation.Play("reload_start");
+			isStillWaiting = true;
 			yield return new WaitForSeconds(Weapon.animation["reload_start"].length);
+			isStillWaiting = false;
 			alreadyShotgunReload = true;
 		}
 		Debug.Log("reload shotgun");

@@ -29,8 +29,8 @@ public class addForceWhenCollided : MonoBehaviour
             this.disableRigidbody.disableNavMeshObstacle();
         }
         already = true;
-        // The direction comes from the tank's world position vector, scaled by force.
-        rigidbody.AddForce(col.transform.position * force);
+        // The push points from the tank to this object, scaled by force.
+        rigidbody.AddForce((transform.position - col.transform.position) * force);
         Debug.Log("addou forca");
     }
 

@@ -41,6 +41,12 @@ namespace UnityEngine
         // Unity's order: z, then x, then y.
         public static Quaternion Euler(float x, float y, float z) => Axis(y, 0, 1, 0) * Axis(x, 1, 0, 0) * Axis(z, 0, 0, 1);
 
+        // The angles Euler takes, in degrees.
+        public Vector3 eulerAngles => new Vector3(
+            MathF.Asin(Math.Clamp(2 * (w * x - y * z), -1f, 1f)),
+            MathF.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y)),
+            MathF.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z))) * (180f / MathF.PI);
+
         public static Quaternion LookRotation(Vector3 forward)
         {
             float yaw = MathF.Atan2(forward.x, forward.z), pitch = -MathF.Asin(forward.y / Math.Max(forward.magnitude, 1e-6f));

@@ -91,16 +91,17 @@ public class Alt_GunJS : MonoBehaviour
 		{
 			GuiCamera.SetActive(true);
 		}
-		// Starts after 1 s and repeats each second. A value below 100 gains 1 per tick, so 97.5
-		// becomes 100.5.
+		// Starts after 1 s and repeats each second. A value above 0 and below 100 gains 1 per
+		// tick, so 97.5 becomes 100.5.
 		InvokeRepeating("Regenerate", 1f, 1f);
 	}
 
 	public virtual void Regenerate()
 	{
-		if (!(PlayerLife >= 100f))
+		if (!(PlayerLife >= 100f) && !(PlayerLife <= 0f))
 		{
 			PlayerLife += 1f;
+			EnergyBar.valueCurrent = (int)PlayerLife;
 		}
 	}
 
@@ -174,6 +175,7 @@ public class Alt_GunJS : MonoBehaviour
 		yield return new WaitForSeconds(2f);
 		audio.Stop();
 		bullets = 100;
+		guiBullets.text = RuntimeServices.op_Addition(bullets, "/\u221e");
 		isReloading = false;
 	}
 

@@ -40,8 +40,8 @@ public class EnemyTank : MonoBehaviour
 	public virtual void Fire()
 	{
 		Quaternion rotation = Turret.rotation;
-		// This sets the raw quaternion z component, not an Euler angle.
-		rotation.z = 0f;
+		// Levels the turret's roll and keeps its pitch and heading.
+		rotation = Quaternion.Euler(rotation.eulerAngles.x, rotation.eulerAngles.y, 0f);
 		Turret.rotation = rotation;
 		Instantiate(bullet, Turret.position, Turret.rotation);
 	}

@@ -133,6 +133,7 @@ public class GunJS : MonoBehaviour
 	public virtual System.Collections.IEnumerator shotgunPickup()
 	{
 		currentWeapon = "m1897";
+		SilencerOn = false;
 		if (currentWeapon == "m1897") aimingGunCamera_index = "aimingGunCamera_01";
 		for (int j = 0; j < Weapons.Length; j++)
 		{
@@ -579,8 +580,8 @@ public class GunJS : MonoBehaviour
 				if (SilencerOn)
 				{
 					if (currentWeapon == "1911") audio.clip = shotSilenced[0];
-					// The silenced clip at index 0 plays for every weapon, but the clip is set
-					// only for the 1911.
+					// Only the 1911 takes the silencer, and the shotgun pickup takes it off, so
+					// the silenced clip at index 0 is the 1911's.
 					audio.PlayOneShot(shotSilenced[0]);
 				}
 				StartCoroutine(callMuzzle());

@@ -77,9 +77,11 @@ public class LevelLoader : MonoBehaviour
         this.audio.clip = buttonSound;
         gameObject.audio.Play();
         // Here YesVolume and NoVolume are the rating prompt's buttons. Yes opens the store page
-        // and marks the game rated. No brings back the loading view. Both then load levelName.
+        // and marks the game rated, and takes no further taps. No brings back the loading view.
+        // Both then load levelName.
         if (optionTouched == "YesVolume")
         {
+            enabled = false;
             Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.elitesoldier");
             PlayerPrefs.SetInt("Rated", 1);
             yield return new WaitForSeconds((float)1);

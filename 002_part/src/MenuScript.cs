@@ -205,8 +205,9 @@ public class MenuScript : MonoBehaviour
             goBack_renderer[1].SetActive(false);
         }
         // This reset runs for every isAt, including 0, so Escape on the main screen replays
-        // firstOptions.
+        // firstOptions and lets the pressed back button go.
         isAt = 0;
+        goBack_renderer[1].SetActive(false);
         Choosable.animation["firstOptions"].time = 0f;
         Choosable.animation["firstOptions"].speed = 1f;
         Choosable.animation.Play("firstOptions");

@@ -29,10 +29,10 @@ public class SG_preview : MonoBehaviour
 				zoomStart = false;
 			}
 		}
-
-		if (unZoom)
+		else if (unZoom)
 		{
-			// FOV grows by 1 per frame until above 49.1, so 30 returns to 50 in 20 frames.
+			// FOV grows by 1 per frame until above 49.1, so 30 returns to 50 in 20 frames. A zoom-in
+			// still running finishes first.
 			camera.fieldOfView = camera.fieldOfView + 1;
 			if (camera.fieldOfView > 49.1f)
 			{

@@ -78,7 +78,7 @@ public class Alt_GunJS : MonoBehaviour
 		barLimit = 100;
 	}
 
-	public new virtual void Start()
+	public virtual void Start()
 	{
 		// The label shows the current count over an infinity sign, e.g. "100/∞".
 		guiBullets.text = RuntimeServices.op_Addition(bullets, "/\u221e");
@@ -105,7 +105,7 @@ public class Alt_GunJS : MonoBehaviour
 		}
 	}
 
-	public new virtual void Update()
+	public virtual void Update()
 	{
 		// Once life reaches 0, input stops. Die sets dying before its first yield, so it starts
 		// only once.

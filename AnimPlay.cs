@@ -19,7 +19,7 @@ public class AnimPlay : MonoBehaviour
 		randomPlay = true;
 	}
 
-	public new virtual void Start()
+	public virtual void Start()
 	{
 		if (randomPlay)
 		{
@@ -37,7 +37,7 @@ public class AnimPlay : MonoBehaviour
 		anim.Play(animationName[animNumber]);
 	}
 
-	public new virtual void Update()
+	public virtual void Update()
 	{
 	}
 

@@ -12,7 +12,7 @@ public class CutsceneTrigger : MonoBehaviour
 	{
 	}
 
-	public new virtual void OnTriggerEnter(Collider col)
+	public virtual void OnTriggerEnter(Collider col)
 	{
 		if (col.tag == "TankObject")
 		{

@@ -17,7 +17,7 @@ public class EnemiesTriggers : MonoBehaviour
 	{
 	}
 
-	public new virtual void Start()
+	public virtual void Start()
 	{
 		if (!isMain)
 		{
@@ -26,7 +26,7 @@ public class EnemiesTriggers : MonoBehaviour
 		}
 	}
 
-	public new virtual void Update()
+	public virtual void Update()
 	{
 	}
 

@@ -22,7 +22,7 @@ public class EnemySwapTrigger : MonoBehaviour
 	{
 	}
 
-	public new virtual void OnTriggerEnter(Collider col)
+	public virtual void OnTriggerEnter(Collider col)
 	{
 		if (col.tag == "Player")
 		{
@@ -31,7 +31,7 @@ public class EnemySwapTrigger : MonoBehaviour
 		}
 	}
 
-	public new virtual void Update()
+	public virtual void Update()
 	{
 		if (CFInput.GetButtonDown("Fire"))
 		{

@@ -30,7 +30,7 @@ public class EnemyTank : MonoBehaviour
 		multiplier = 1f;
 	}
 
-	public new virtual void Start()
+	public virtual void Start()
 	{
 		EnergyBar.valueCurrent = (int)TankLife;
 		// First shot after 5 s, then one every 10 s.
@@ -46,12 +46,12 @@ public class EnemyTank : MonoBehaviour
 		Instantiate(bullet, Turret.position, Turret.rotation);
 	}
 
-	public new virtual void Update()
+	public virtual void Update()
 	{
 		Turret.LookAt(PlayerTank);
 	}
 
-	public new virtual void OnTriggerEnter(Collider col)
+	public virtual void OnTriggerEnter(Collider col)
 	{
 		// A TankBullet tag skips the other checks.
 		if (col.tag == "TankBullet")

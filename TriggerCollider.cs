@@ -12,7 +12,7 @@ public class TriggerCollider : MonoBehaviour
 	{
 	}
 
-	public new virtual void OnTriggerEnter(Collider col)
+	public virtual void OnTriggerEnter(Collider col)
 	{
 		// There is no one-shot guard, so each entry calls SetActive(true) again.
 		if (col.tag == "Player" || col.tag == "TankObject")

@@ -127,7 +127,7 @@ public class Alt_GunJS : MonoBehaviour
 				{
 					StartCoroutine(Reload());
 				}
-				Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(bullets, " | "), (object)isReloading), " | "), (object)isPlayinFire));
+				Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(bullets, " | "), isReloading), " | "), isPlayinFire));
 				// isPlayinFire starts the looping sound once per burst instead of restarting it
 				// every frame.
 				if (CFInput.GetButton("Fire") && bullets > 0 && !isReloading && !isPlayinFire)
@@ -192,10 +192,8 @@ public class Alt_GunJS : MonoBehaviour
 		dying = true;
 		weapon.transform.parent.animation.Play("TooMachine_down");
 		guiCamera.SetActive(false);
-		var aimCtrl = (aimControlFreak)GetComponent("aimControlFreak");
-		aimCtrl.enabled = false;
-		var fadeControl = (fadeInOut)GetComponent("fadeInOut");
-		fadeControl.fadeOut();
+		((aimControlFreak)GetComponent("aimControlFreak")).enabled = false;
+		((fadeInOut)GetComponent("fadeInOut")).fadeOut();
 		yield return new WaitForSeconds(1.5f);
 		gunCamera.SetActive(false);
 		yield return new WaitForSeconds(0.5f);

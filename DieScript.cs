@@ -18,9 +18,9 @@ public class DieScript : MonoBehaviour
     {
         if (col.tag == TagName)
         {
-            ((Collider)(BoxCollider)gameObject.GetComponent(typeof(BoxCollider))).enabled = false;
-            yield return new WaitForSeconds((float)delayTime);
-            GameObject RagDollInstantiated = (GameObject)(object)Instantiate(RagDoll, this.transform.position, this.transform.rotation);
+            ((BoxCollider)gameObject.GetComponent(typeof(BoxCollider))).enabled = false;
+            yield return new WaitForSeconds(delayTime);
+            GameObject RagDollInstantiated = (GameObject)Instantiate(RagDoll, this.transform.position, this.transform.rotation);
             Debug.Log("instantiou");
             // With isFather, the parent is destroyed as well, and the ragdoll is pushed 10000
             // along this object's up axis.
@@ -30,9 +30,8 @@ public class DieScript : MonoBehaviour
             }
             else
             {
-                GameObject parentObject = gameObject.transform.parent.gameObject;
                 RagDollInstantiated.rigidbody.AddForce(this.transform.up * 10000f);
-                Destroy(parentObject);
+                Destroy(gameObject.transform.parent.gameObject);
             }
         }
     }

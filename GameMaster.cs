@@ -160,29 +160,29 @@ public class GameMaster : MonoBehaviour
         this.camera_Cutscene.animation.Play("intro_camera_000");
         this.lorry_Cutscene.animation.Play("intro_lorry_000");
         yield return new WaitForSeconds(0.5f);
-        ((AudioSource)this.camera_Cutscene.GetComponent(typeof(AudioSource))).audio.clip = this.TruckSound;
-        ((AudioSource)this.camera_Cutscene.GetComponent(typeof(AudioSource))).audio.Play();
+        this.camera_Cutscene.audio.clip = this.TruckSound;
+        this.camera_Cutscene.audio.Play();
         yield return new WaitForSeconds(3.5f);
         this.camera_Cutscene.animation.Play("intro_camera_001");
         this.lorry_Cutscene.animation.Play("intro_lorry_001");
-        yield return new WaitForSeconds((float)3);
+        yield return new WaitForSeconds(3f);
         this.camera_Cutscene.animation.Play("intro_camera_002");
         this.lorry_Cutscene.animation.Play("intro_lorry_002");
         yield return new WaitForSeconds(0.2f);
         this.audio.clip = this.Voices[0];
-        this.audio.volume = (float)1;
+        this.audio.volume = 1f;
         this.audio.Play();
         yield return new WaitForSeconds(1.4f);
         this.audio.clip = this.Voices[1];
         this.audio.Play();
         yield return new WaitForSeconds(1.25f);
         this.camera_Cutscene.animation.Play("intro_camera_003");
-        yield return new WaitForSeconds((float)2);
+        yield return new WaitForSeconds(2f);
         this.fadeInOut.fadeSpeed = 0.3f;
         this.fadeInOut.fadeOut();
         // Waits for the fade at speed 0.3 to finish before the cutscene objects are swapped for
         // the playable lorry and player. This hides the cut.
-        yield return new WaitForSeconds((float)3);
+        yield return new WaitForSeconds(3f);
         this.lorry_02.SetActive(true);
         this.lorry_Cutscene.SetActive(false);
         this.Player.SetActive(true);
@@ -207,9 +207,9 @@ public class GameMaster : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
         this.camera_Cutscene2.SetActive(true);
         this.camera_Cutscene2.animation.Play("before_enteringCar");
-        yield return new WaitForSeconds((float)1);
+        yield return new WaitForSeconds(1f);
         this.cars[2].SetActive(true);
-        yield return new WaitForSeconds((float)1);
+        yield return new WaitForSeconds(1f);
     }
 
     public virtual void EnterCar()
@@ -258,7 +258,7 @@ public class GameMaster : MonoBehaviour
         this.weapons[0].animation.Play("hide");
         DemoFppCharaJS.cannotWalk = true;
         ((aimControlFreak)this.camera_Cutscene2.GetComponent(typeof(aimControlFreak))).enabled = false;
-        yield return new WaitForSeconds((float)1);
+        yield return new WaitForSeconds(1f);
         this.roadblocks[0].SetActive(false);
         this.roadblocks[1].SetActive(false);
         this.roadblocks[2].SetActive(true);
@@ -269,7 +269,7 @@ public class GameMaster : MonoBehaviour
         this.camera_Cutscene2.SetActive(true);
         this.enemies[2].SetActive(true);
         this.camera_Cutscene2.animation.Play("before_enteringCar");
-        yield return new WaitForSeconds((float)0.25f);
+        yield return new WaitForSeconds(0.25f);
         this.enemiesToDisable[0].SetActive(false);
         this.enemiesToDisable[1].SetActive(false);
         this.enemiesToDisable[2].SetActive(false);
@@ -278,21 +278,21 @@ public class GameMaster : MonoBehaviour
         this.Action_1();
         this.cars[2].SetActive(true);
         this.cars[2].animation.Play("m1114_02");
-        yield return new WaitForSeconds((float)0.5f);
+        yield return new WaitForSeconds(0.5f);
         this.cars[1].SetActive(true);
         this.cars[1].animation.Play("m1114_01");
-        yield return new WaitForSeconds((float)1.5f);
+        yield return new WaitForSeconds(1.5f);
         this.enemies[0].SetActive(true);
         this.enemies[1].SetActive(true);
         // These two waits add up to 2.5 seconds before the camera cuts.
-        yield return new WaitForSeconds((float)2.4f);
-        yield return new WaitForSeconds((float)0.1f);
+        yield return new WaitForSeconds(2.4f);
+        yield return new WaitForSeconds(0.1f);
         this.camera_Cutscene2.animation.Play("before_enteringCar_02");
         this.cars[2].SetActive(false);
         this.cars[1].SetActive(false);
         this.enemies[0].SetActive(false);
         this.enemies[2].SetActive(false);
-        yield return new WaitForSeconds((float)2.5f);
+        yield return new WaitForSeconds(2.5f);
         this.enemies[1].SetActive(false);
         this.camera_Cutscene2.animation.Play("enteringCar");
         // Waits for the full length of the clip, so a longer or shorter "enteringCar" clip changes
@@ -308,15 +308,15 @@ public class GameMaster : MonoBehaviour
         ((CharacterController)this.camera_Cutscene2.GetComponent(typeof(CharacterController))).enabled = true;
         this.FPP.SetActive(true);
         ((Alt_GunJS)this.camera_Cutscene2.GetComponent(typeof(Alt_GunJS))).enabled = true;
-        yield return new WaitForSeconds((float)0.5f);
+        yield return new WaitForSeconds(0.5f);
         this.EnergyBarCutCam.SetActive(true);
-        yield return new WaitForSeconds((float)5);
+        yield return new WaitForSeconds(5f);
         this.blackBars.SetActive(false);
         this.waves[0].SetActive(true);
         this.changeKinematic[0].firstWave();
-        yield return new WaitForSeconds((float)10);
+        yield return new WaitForSeconds(10f);
         this.waves[1].SetActive(true);
-        yield return new WaitForSeconds((float)10);
+        yield return new WaitForSeconds(10f);
         // waves[2] and waves[3] are used later by letsDrive. So waves needs at least five entries.
         this.waves[4].SetActive(true);
     }
@@ -358,7 +358,7 @@ public class GameMaster : MonoBehaviour
         this.followMeCamera.animation.Play("inside_m1114_running");
         this.cars[0].animation.Play("m1114_runForest");
         this.playAudioBrick.SetActive(true);
-        yield return new WaitForSeconds((float)1);
+        yield return new WaitForSeconds(1f);
         yield return new WaitForSeconds(1.5f);
         this.bridgeCollider.SetActive(false);
         this.truckBombs.SetActive(true);
@@ -378,7 +378,7 @@ public class GameMaster : MonoBehaviour
         this.bricks.SetActive(false);
         yield return new WaitForSeconds(3.5f);
         this.waves[2].SetActive(true);
-        yield return new WaitForSeconds((float)1);
+        yield return new WaitForSeconds(1f);
         this.camera_Cutscene2.animation.Play("watchingFromAbove");
         // Cuts away halfway through the clip. A 6 second "watchingFromAbove" gives a 3 second
         // wait.
@@ -399,11 +399,11 @@ public class GameMaster : MonoBehaviour
         this.barrels[0].SetActive(true);
         yield return new WaitForSeconds(0.5f);
         this.EnergyBarCutCam.SetActive(true);
-        yield return new WaitForSeconds((float)5);
+        yield return new WaitForSeconds(5f);
         this.waves[3].SetActive(true);
-        yield return new WaitForSeconds((float)5);
+        yield return new WaitForSeconds(5f);
         this.helicopter[0].SetActive(true);
-        yield return new WaitForSeconds((float)2);
+        yield return new WaitForSeconds(2f);
         this.helicopter[0].animation.Play("helicopter_appears");
         yield return new WaitForSeconds(this.helicopter[0].animation["helicopter_appears"].length);
         this.helicopter[0].animation.CrossFade("place_01");
@@ -439,7 +439,7 @@ public class GameMaster : MonoBehaviour
         yield return new WaitForSeconds(1.5f);
         // The 8 second wait lets the fade end before the save and the level load.
         this.fadeInCutsceneCam.fadeOut();
-        yield return new WaitForSeconds((float)8);
+        yield return new WaitForSeconds(8f);
         // Saves before loading. Scene 201 picks the next level's flow, and "loadAsync" is a loader
         // scene.
         PlayerPrefs.SetInt("Second", 1);

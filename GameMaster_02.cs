@@ -5,13 +5,13 @@ using UnityEngine;
 [Serializable]
 public class GameMaster_02 : MonoBehaviour
 {
-	public GameObject @camera_Cutscene;
+	public GameObject camera_Cutscene;
 
 	public GameObject blackBars;
 
-	public GameObject @lorry_Cutscene;
+	public GameObject lorry_Cutscene;
 
-	public GameObject @lorry_02;
+	public GameObject lorry_02;
 
 	public GameObject Player;
 
@@ -33,7 +33,7 @@ public class GameMaster_02 : MonoBehaviour
 
 	public GameObject[] ObjectsToDisable;
 
-	public GameObject @camera_Cutscene2;
+	public GameObject camera_Cutscene2;
 
 	public static int Kills;
 
@@ -116,7 +116,7 @@ public class GameMaster_02 : MonoBehaviour
 		scene = PlayerPrefs.GetInt("Scene");
 		if (scene == 201)
 		{
-			StartCoroutine((Intro()));
+			StartCoroutine(Intro());
 			return;
 		}
 		gameObject.SetActive(false);
@@ -198,7 +198,7 @@ public class GameMaster_02 : MonoBehaviour
 		audio.clip = Voices[4];
 		audio.Play();
 		newEnemies.SetActive(true);
-		StartCoroutine((gotKeytwo()));
+		StartCoroutine(gotKeytwo());
 	}
 
 	public virtual System.Collections.IEnumerator gotKeytwo()

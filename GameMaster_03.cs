@@ -58,9 +58,9 @@ public class GameMaster_03 : MonoBehaviour
 		audio.Play();
 		// If the inspector field is empty, the MusicPlayer is taken from the first child, so this
 		// object needs at least one child.
-		if (!((bool)MusicPlayer))
+		if (!MusicPlayer)
 		{
-			MusicPlayer = (MusicPlayer)((MusicPlayer)transform.GetChild(0).GetComponent("MusicPlayer"));
+			MusicPlayer = (MusicPlayer)transform.GetChild(0).GetComponent("MusicPlayer");
 		}
 		yield return new WaitForSeconds(1.0f);
 		guiCamera.SetActive(true);

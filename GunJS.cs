@@ -267,26 +267,23 @@ public class GunJS : MonoBehaviour
 	/// </summary>
 	public virtual void SetTriggerState(bool fire)
 	{
-		GunJS gunJS = this;
 		if (fire != isFiring)
 		{
 			isFiring = fire;
-			if (fire) gunJS.FireBullet();
+			if (fire) FireBullet();
 		}
 	}
 
 	public virtual void FixedUpdate()
 	{
-		GunJS gunJS = this;
-		if (isFiring) gunJS.FireBullet();
+		if (isFiring) FireBullet();
 	}
 
 	public virtual void Update()
 	{
-		GunJS gunJS = this;
 		// Holding Fire calls FireBullet every frame. The canShoot latch, which is reset by wait(),
 		// decides how often a shot really goes off.
-		if (canShoot && CFInput.GetButton("Fire") && Weapon.name != "hand") gunJS.FireBullet();
+		if (canShoot && CFInput.GetButton("Fire") && Weapon.name != "hand") FireBullet();
 		// A manual reload needs at least one full capacity in reserve, so a partial reserve is
 		// loaded only through the auto-reload on an empty magazine.
 		if (CFInput.GetButtonDown("Reload") && !isReloading && bulletTotal >= bulletCapacity && !isStillWaiting && bulletCount < bulletCapacity && Weapon.name != "hand" && !cannotChangeAnim) StartCoroutine(Reload());
@@ -378,7 +375,7 @@ public class GunJS : MonoBehaviour
 		if (isAiming) Aim();
 		if (bulletTotal <= 0)
 		{
-			if ((bool)(UnityEngine.Object)noBullet) UnityEngine.Object.Instantiate(noBullet, gameObject.transform.position, gameObject.transform.rotation);
+			if (noBullet) UnityEngine.Object.Instantiate(noBullet, gameObject.transform.position, gameObject.transform.rotation);
 		}
 		else if (!(bulletTotal <= 0))
 		{
@@ -446,7 +443,7 @@ public class GunJS : MonoBehaviour
 		if (isAiming) Aim();
 		if (bulletTotal <= 0)
 		{
-			if ((bool)(UnityEngine.Object)noBullet) UnityEngine.Object.Instantiate(noBullet, gameObject.transform.position, gameObject.transform.rotation);
+			if (noBullet) UnityEngine.Object.Instantiate(noBullet, gameObject.transform.position, gameObject.transform.rotation);
 		}
 		else if (!(bulletTotal <= 0))
 		{
@@ -520,7 +517,6 @@ public class GunJS : MonoBehaviour
 
 	private void FireBullet()
 	{
-		bool a = true;
 		if (Weapon.name == "hand") return;
 		if (Weapon.name == "m1897") alreadyShotgunReload = false;
 		CancelInvoke("notShooting");
@@ -534,7 +530,7 @@ public class GunJS : MonoBehaviour
 		if (!canShoot) return;
 		// Firing with rounds left interrupts a magazine reload. The clip is jumped to its end
 		// frame so the arms snap back to the ready pose.
-		if (isReloading == a && bulletCount > 0)
+		if (isReloading && bulletCount > 0)
 		{
 			isReloading = false;
 			if (Weapon.name == "1911" || Weapon.name == "m4a1")
@@ -588,7 +584,7 @@ public class GunJS : MonoBehaviour
 				UnityEngine.Object.Instantiate(bullet, projectileOrigin.position, projectileOrigin.rotation);
 				if (audio != null && shotSound != null) audio.loop = false;
 			}
-			else if ((bool)audio && (bool)emptySound) audio.loop = false;
+			else if (audio && emptySound) audio.loop = false;
 			StartCoroutine(wait());
 		}
 	}

@@ -16,7 +16,7 @@ public class KeyScript : MonoBehaviour
 		if (col.tag == "Player")
 		{
 			((BoxCollider)GetComponent(typeof(BoxCollider))).enabled = false;
-			StartCoroutine((touched()));
+			StartCoroutine(touched());
 		}
 	}
 

@@ -84,7 +84,7 @@ public class LevelLoader : MonoBehaviour
             enabled = false;
             Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.elitesoldier");
             PlayerPrefs.SetInt("Rated", 1);
-            yield return new WaitForSeconds((float)1);
+            yield return new WaitForSeconds(1f);
             Application.LoadLevel(levelName);
         }
         if (optionTouched == "NoVolume")

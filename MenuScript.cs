@@ -104,7 +104,7 @@ public class MenuScript : MonoBehaviour
         }
         // op_Addition joins the string with the boxed ints, so the text ends in
         // "num/totalCollectables".
-        finalScreenText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Elite Soldier is still in open beta. The next updates will bring new content,\nnew maps, weapons, game modes and more! Please, rate us on the store and, \ngive us your opinion and share with your friends.\n Thank you for your time!\n\n\n Collectables: ", (object)num), "/"), (object)totalCollectables);
+        finalScreenText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Elite Soldier is still in open beta. The next updates will bring new content,\nnew maps, weapons, game modes and more! Please, rate us on the store and, \ngive us your opinion and share with your friends.\n Thank you for your time!\n\n\n Collectables: ", num), "/"), totalCollectables);
         PlayerPrefs.SetInt("Scene", 0);
     }
 

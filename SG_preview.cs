@@ -132,10 +132,9 @@ public class SG_preview : MonoBehaviour
 
 	public virtual IEnumerator drawholster()
 	{
-		bool isDrawn = true;
 		camera.fieldOfView = 50;
 		// Holster has no follow-up clip, while draw returns to idle after 1.3 seconds.
-		if (drawed == isDrawn)
+		if (drawed)
 		{
 			target.animation.Play("holster");
 			drawed = false;

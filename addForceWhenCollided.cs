@@ -10,7 +10,7 @@ public class addForceWhenCollided : MonoBehaviour
     public disableRigidbody disableRigidbody;
 
     public virtual void Start() =>
-        this.disableRigidbody = (disableRigidbody)(object)GetComponent("disableRigidbody");
+        this.disableRigidbody = (disableRigidbody)GetComponent("disableRigidbody");
 
     public virtual void OnTriggerEnter(Collider col)
     {
@@ -24,7 +24,7 @@ public class addForceWhenCollided : MonoBehaviour
     public virtual void ExplodeIt(Collider col)
     {
         // disableRigidbody is optional and is used only if Start found one on this object.
-        if ((bool)(UnityEngine.Object)this.disableRigidbody)
+        if (this.disableRigidbody)
         {
             this.disableRigidbody.disableNavMeshObstacle();
         }

@@ -95,7 +95,7 @@ public class enemyScript : MonoBehaviour
 		}
 		// A part with MainObj set hands the ragdoll to c, so the whole soldier is replaced rather
 		// than just this part.
-		if ((bool)MainObj)
+		if (MainObj)
 		{
 			c.InstantiateRagdoll();
 		}
@@ -111,7 +111,7 @@ public class enemyScript : MonoBehaviour
 		if (EnemyLife <= 0 && !dying)
 		{
 			dying = true;
-			if ((bool)MainObj)
+			if (MainObj)
 			{
 				c.InstantiateRagdoll();
 			}

@@ -187,8 +187,8 @@ public class main_Player : MonoBehaviour
 	public virtual IEnumerator headShotEvent()
 	{
 		headShot.animation.Play("headshot_2");
-		((AudioSource)headShot.GetComponent(typeof(AudioSource))).audio.clip = impactHeadshot;
-		((AudioSource)headShot.GetComponent(typeof(AudioSource))).audio.Play();
+		headShot.audio.clip = impactHeadshot;
+		headShot.audio.Play();
 		yield return new WaitForSeconds(1);
 		canHeadShot = true;
 	}

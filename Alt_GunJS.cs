@@ -18,7 +18,7 @@ public class Alt_GunJS : MonoBehaviour
 
 	public GameObject GuiCamera;
 
-	private Alt_GunJS GunJS;
+	private Alt_GunJS fatherGun;
 
 	public GameObject weapon;
 
@@ -85,7 +85,7 @@ public class Alt_GunJS : MonoBehaviour
 		EnergyBar.valueCurrent = (int)PlayerLife;
 		if (!father)
 		{
-			GunJS = (Alt_GunJS)fatherObject.GetComponent("Alt_GunJS");
+			fatherGun = (Alt_GunJS)fatherObject.GetComponent("Alt_GunJS");
 		}
 		if (father)
 		{

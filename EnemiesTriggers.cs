@@ -30,12 +30,12 @@ public class EnemiesTriggers : MonoBehaviour
 	{
 	}
 
-	public virtual void Events(int isEvent)
+	public virtual void Events(int eventNumber)
 	{
 		// Only event 0 is handled, and it activates the first enemy group.
-		if (isEvent == 0)
+		if (eventNumber == 0)
 		{
-			MainScript.EnemyGroups[isEvent].SetActive(true);
+			MainScript.EnemyGroups[eventNumber].SetActive(true);
 		}
 	}
 

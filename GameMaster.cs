@@ -194,9 +194,9 @@ public class GameMaster : MonoBehaviour
         this.mainCameras[0].enabled = true;
         // The gameplay camera has its own fader. Its slower speed of 0.1 makes the fade in longer
         // than the cutscene fade out.
-        fadeInOut fadeOut = (fadeInOut)this.mainCameras[0].GetComponent("fadeInOut");
-        fadeOut.fadeSpeed = 0.1f;
-        fadeOut.fadeIn();
+        fadeInOut cameraFade = (fadeInOut)this.mainCameras[0].GetComponent("fadeInOut");
+        cameraFade.fadeSpeed = 0.1f;
+        cameraFade.fadeIn();
         this.mainCameras[1].enabled = true;
         this.mainCameras[2].enabled = true;
         this.FPP.SetActive(true);

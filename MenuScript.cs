@@ -70,26 +70,26 @@ public class MenuScript : MonoBehaviour
     /// </summary>
     public virtual void FinalScreen()
     {
-        int num = 0;
+        int collected = 0;
         if (PlayerPrefs.GetInt("One") == 1)
         {
-            num++;
+            collected++;
         }
         if (PlayerPrefs.GetInt("Two") == 1)
         {
-            num++;
+            collected++;
         }
         if (PlayerPrefs.GetInt("Three") == 1)
         {
-            num++;
+            collected++;
         }
         if (PlayerPrefs.GetInt("Four") == 1)
         {
-            num++;
+            collected++;
         }
         if (PlayerPrefs.GetInt("Five") == 1)
         {
-            num++;
+            collected++;
         }
         this.mainCamera.animation.Play("three");
         goBack_renderer[0].SetActive(true);
@@ -103,8 +103,8 @@ public class MenuScript : MonoBehaviour
             finalRating.SetActive(false);
         }
         // op_Addition joins the string with the boxed ints, so the text ends in
-        // "num/totalCollectables".
-        finalScreenText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Elite Soldier is still in open beta. The next updates will bring new content,\nnew maps, weapons, game modes and more! Please, rate us on the store and, \ngive us your opinion and share with your friends.\n Thank you for your time!\n\n\n Collectables: ", num), "/"), totalCollectables);
+        // "collected/totalCollectables".
+        finalScreenText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Elite Soldier is still in open beta. The next updates will bring new content,\nnew maps, weapons, game modes and more! Please, rate us on the store and, \ngive us your opinion and share with your friends.\n Thank you for your time!\n\n\n Collectables: ", collected), "/"), totalCollectables);
         PlayerPrefs.SetInt("Scene", 0);
     }
 
@@ -419,8 +419,8 @@ public class MenuScript : MonoBehaviour
     {
         // Only 0 and 1 are handled. Any other stored value leaves the toggles and volume as they
         // are.
-        int num = PlayerPrefs.GetInt("MusicVolume");
-        if (num == 0)
+        int musicSetting = PlayerPrefs.GetInt("MusicVolume");
+        if (musicSetting == 0)
         {
             musicVolume[0].SetActive(false);
             musicVolume[1].SetActive(true);
@@ -434,7 +434,7 @@ public class MenuScript : MonoBehaviour
             }
             this.mainCamera.audio.Play();
         }
-        if (num == 1)
+        if (musicSetting == 1)
         {
             musicVolume[0].SetActive(true);
             musicVolume[1].SetActive(false);

@@ -138,18 +138,18 @@ public class enemyScript : MonoBehaviour
 	{
 		// Multiplier is 2 only for M240, otherwise 1. A head hit with M240 removes 200, clearing
 		// the default 100 life.
-		int num = 1;
+		int multiplier = 1;
 		if (currentWeapon == "1911")
 		{
-			num = 1;
+			multiplier = 1;
 		}
 		if (currentWeapon == "M240")
 		{
-			num = 2;
+			multiplier = 2;
 		}
 		if (n == 1)
 		{
-			EnemyLife -= 100 * num;
+			EnemyLife -= 100 * multiplier;
 			main_Player.HeadShot = true;
 			UnityEngine.Object.Instantiate(headShot, gameObject.transform.position, gameObject.transform.rotation);
 			Debug.Log(RuntimeServices.op_Addition("Part: ", n));
@@ -157,12 +157,12 @@ public class enemyScript : MonoBehaviour
 		if (n == 2)
 		{
 			// Part 2 costs 12 per multiplier; part 3 costs 6.
-			EnemyLife -= 12 * num;
+			EnemyLife -= 12 * multiplier;
 		}
 		Debug.Log(RuntimeServices.op_Addition("Part: ", n));
 		if (n == 3)
 		{
-			EnemyLife -= 6 * num;
+			EnemyLife -= 6 * multiplier;
 			Debug.Log(RuntimeServices.op_Addition("Part: ", n));
 		}
 	}

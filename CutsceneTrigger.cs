@@ -8,10 +8,6 @@ public class CutsceneTrigger : MonoBehaviour
 {
 	public GameMaster_03 GameMaster;
 
-	public CutsceneTrigger()
-	{
-	}
-
 	public virtual void OnTriggerEnter(Collider col)
 	{
 		if (col.tag == "TankObject")

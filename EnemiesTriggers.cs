@@ -13,10 +13,6 @@ public class EnemiesTriggers : MonoBehaviour
 
 	public EnemiesTriggers MainScript;
 
-	public EnemiesTriggers()
-	{
-	}
-
 	public virtual void Start()
 	{
 		if (!isMain)

@@ -18,10 +18,6 @@ public class EnemySwapTrigger : MonoBehaviour
 
 	public GameObject Soldier;
 
-	public EnemySwapTrigger()
-	{
-	}
-
 	public virtual void OnTriggerEnter(Collider col)
 	{
 		if (col.tag == "Player")

@@ -8,10 +8,6 @@ public class TriggerCollider : MonoBehaviour
 {
 	public GameObject objectToEnable;
 
-	public TriggerCollider()
-	{
-	}
-
 	public virtual void OnTriggerEnter(Collider col)
 	{
 		// There is no one-shot guard, so each entry calls SetActive(true) again.

@@ -16,7 +16,7 @@ public class MissionTests : SceneTest
         Engine.Fill(gm.camera_Cutscene2.AddComponent<Alt_GunJS>()).enabled = false;
         gm.inGameMenu.enabled = false;
         gm.M249[1].transform.parent = new GameObject("turret mount").AddComponent<Animation>().transform;
-        Engine.Run(played ? 15 : 0.02f);
+        Engine.Run(played ? 15 : Engine.FrameLength);
         return gm;
     }
 

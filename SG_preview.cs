@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityScript.Lang;
-using Boo.Lang;
 
 [Serializable]
 public class SG_preview : MonoBehaviour

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -79,7 +78,7 @@ public class Alt_GunJS : MonoBehaviour
 	public virtual void Start()
 	{
 		// The label shows the current count over an infinity sign, e.g. "100/∞".
-		guiBullets.text = RuntimeServices.op_Addition(bullets, "/\u221e");
+		guiBullets.text = bullets + "/\u221e";
 		EnergyBar.valueCurrent = (int)PlayerLife;
 		if (!father)
 		{
@@ -125,7 +124,7 @@ public class Alt_GunJS : MonoBehaviour
 				{
 					StartCoroutine(Reload());
 				}
-				Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(bullets, " | "), isReloading), " | "), isPlayinFire));
+				Debug.Log(bullets + " | " + isReloading + " | " + isPlayinFire);
 				// isPlayinFire starts the looping sound once per burst instead of restarting it
 				// every frame.
 				if (CFInput.GetButton("Fire") && bullets > 0 && !isReloading && !isPlayinFire)
@@ -173,7 +172,7 @@ public class Alt_GunJS : MonoBehaviour
 		yield return new WaitForSeconds(2f);
 		audio.Stop();
 		bullets = 100;
-		guiBullets.text = RuntimeServices.op_Addition(bullets, "/\u221e");
+		guiBullets.text = bullets + "/\u221e";
 		isReloading = false;
 	}
 
@@ -210,7 +209,7 @@ public class Alt_GunJS : MonoBehaviour
 	{
 		muzzleFlash.SetActive(true);
 		bullets = bullets - 1;
-		guiBullets.text = RuntimeServices.op_Addition(bullets, "/\u221e");
+		guiBullets.text = bullets + "/\u221e";
 		Instantiate(Projectile, aimDir.position, aimDir.rotation);
 		yield return new WaitForSeconds(0.05f);
 		muzzleFlash.SetActive(false);

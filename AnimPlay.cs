@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -25,12 +24,12 @@ public class AnimPlay : MonoBehaviour
 			// The int Range excludes its maximum, so the index is 0 to Length-1. With an empty
 			// array the lookup below throws.
 			animNumber = UnityEngine.Random.Range(0, animationName.Length);
-			Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Randomically playing death animation '", animationName[animNumber]), "'."));
+			Debug.Log("Randomically playing death animation '" + animationName[animNumber] + "'.");
 		}
 		else
 		{
 			// animNumber must already be a valid index into animationName.
-			Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Animation '", animationName[animNumber]), "' was previously defined to play."));
+			Debug.Log("Animation '" + animationName[animNumber] + "' was previously defined to play.");
 		}
 		anim = (Animator)gameObject.GetComponent(typeof(Animator));
 		anim.Play(animationName[animNumber]);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class GameMaster : MonoBehaviour
@@ -226,7 +225,7 @@ public class GameMaster : MonoBehaviour
             // Counts the driveKills slots that have become null (destroyed), and refills each one
             // with a new placeholder object so that no slot is counted twice. Each placeholder
             // object also stays in the scene.
-            int length = Extensions.get_length(this.driveKills);
+            int length = this.driveKills.Length;
             while (i < length)
             {
                 if (this.driveKills[i] == null)
@@ -239,13 +238,13 @@ public class GameMaster : MonoBehaviour
             // All drive kills done. The flag check repeats the outer one, but letsDrive clears
             // canDrive only when it starts running. That happens on this frame, before Update can
             // run again.
-            if (this.driveKillsCount >= Extensions.get_length(this.driveKills) && this.canDrive)
+            if (this.driveKillsCount >= this.driveKills.Length && this.canDrive)
             {
                 this.StartCoroutine_Auto(this.letsDrive());
             }
         }
         // Logs on every frame, even after driving has started.
-        Debug.Log(this.driveKillsCount + " | " + Extensions.get_length(this.driveKills));
+        Debug.Log(this.driveKillsCount + " | " + this.driveKills.Length);
     }
 
     public virtual IEnumerator finishFirst()

@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using System.Collections;
 using UnityEngine;
@@ -102,9 +101,8 @@ public class MenuScript : MonoBehaviour
         {
             finalRating.SetActive(false);
         }
-        // op_Addition joins the string with the boxed ints, so the text ends in
-        // "collected/totalCollectables".
-        finalScreenText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Elite Soldier is still in open beta. The next updates will bring new content,\nnew maps, weapons, game modes and more! Please, rate us on the store and, \ngive us your opinion and share with your friends.\n Thank you for your time!\n\n\n Collectables: ", collected), "/"), totalCollectables);
+        // The text ends in "collected/totalCollectables".
+        finalScreenText.text = "Elite Soldier is still in open beta. The next updates will bring new content,\nnew maps, weapons, game modes and more! Please, rate us on the store and, \ngive us your opinion and share with your friends.\n Thank you for your time!\n\n\n Collectables: " + collected + "/" + totalCollectables;
         PlayerPrefs.SetInt("Scene", 0);
     }
 

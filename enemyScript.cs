@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -152,18 +151,18 @@ public class enemyScript : MonoBehaviour
 			EnemyLife -= 100 * multiplier;
 			main_Player.HeadShot = true;
 			UnityEngine.Object.Instantiate(headShot, gameObject.transform.position, gameObject.transform.rotation);
-			Debug.Log(RuntimeServices.op_Addition("Part: ", n));
+			Debug.Log("Part: " + n);
 		}
 		if (n == 2)
 		{
 			// Part 2 costs 12 per multiplier; part 3 costs 6.
 			EnemyLife -= 12 * multiplier;
 		}
-		Debug.Log(RuntimeServices.op_Addition("Part: ", n));
+		Debug.Log("Part: " + n);
 		if (n == 3)
 		{
 			EnemyLife -= 6 * multiplier;
-			Debug.Log(RuntimeServices.op_Addition("Part: ", n));
+			Debug.Log("Part: " + n);
 		}
 	}
 

@@ -142,7 +142,6 @@ public class GameMaster_02 : MonoBehaviour
 		handCinematic.SetActive(false);
 		Player.SetActive(true);
 		FPP.SetActive(true);
-		yield break;
 	}
 
 	/// <summary>
@@ -187,7 +186,6 @@ public class GameMaster_02 : MonoBehaviour
 		audio.Play();
 		m4a1.animation.Play("show");
 		enemies[0].SetActive(true);
-		yield break;
 	}
 
 	public virtual void gotKey()
@@ -212,7 +210,6 @@ public class GameMaster_02 : MonoBehaviour
 		yield return new WaitForSeconds(5.0f);
 		// The prompt stays on screen for 5 s.
 		cameraText[1].text = string.Empty;
-		yield break;
 	}
 
 	/// <summary>
@@ -246,7 +243,6 @@ public class GameMaster_02 : MonoBehaviour
 		// Written before LoadLevel so that the next scene reads 301 when it starts.
 		PlayerPrefs.SetInt("Scene", 301);
 		Application.LoadLevel("loadAsync");
-		yield break;
 	}
 
 	public virtual void Main()

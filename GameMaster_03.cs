@@ -68,7 +68,6 @@ public class GameMaster_03 : MonoBehaviour
 		MusicPlayer.loopable = true;
 		MusicPlayer.vol = 0.2f;
 		MusicPlayer.PlaySong = 2;
-		yield break;
 	}
 
 	public virtual System.Collections.IEnumerator startCutscene()
@@ -121,7 +120,6 @@ public class GameMaster_03 : MonoBehaviour
 		// whole cutscene takes about 21.5 s.
 		PlayerPrefs.SetInt("Scene", 1);
 		Application.LoadLevel("loadAsync");
-		yield break;
 	}
 
 	public virtual void Main()

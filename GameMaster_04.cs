@@ -25,7 +25,6 @@ public class GameMaster_04 : MonoBehaviour
 		MusicPlayer.loopable = true;
 		Player.SetActive(true);
 		FPP.SetActive(true);
-		yield break;
 	}
 
 	public virtual void Update()

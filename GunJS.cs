@@ -127,7 +127,6 @@ public class GunJS : MonoBehaviour
 		yield return new WaitForSeconds(0.5f);
 		BulletsGUI.gameObject.SetActive(true);
 		if (Weapon.name == "hand") Weapon.animation.Play("idle2");
-		yield break;
 	}
 
 	public virtual System.Collections.IEnumerator shotgunPickup()
@@ -154,7 +153,6 @@ public class GunJS : MonoBehaviour
 		AnimationCheck();
 		StartCoroutine(AnimationCutscene());
 		cannotChangeAnim = false;
-		yield break;
 	}
 
 	public virtual System.Collections.IEnumerator AnimationCutscene()
@@ -174,7 +172,6 @@ public class GunJS : MonoBehaviour
 			Weapon.animation.Play("idle");
 			Weapon.animation.Play("idle");
 		}
-		yield break;
 	}
 
 	public virtual System.Collections.IEnumerator Reticle()
@@ -187,7 +184,6 @@ public class GunJS : MonoBehaviour
 		yield return new WaitForSeconds(0.1f);
 		Reticles[1].renderer.enabled = false;
 		Reticles[0].renderer.enabled = true;
-		yield break;
 	}
 
 	public virtual System.Collections.IEnumerator died()
@@ -199,7 +195,6 @@ public class GunJS : MonoBehaviour
 			yield return new WaitForSeconds(Weapon.animation["hide"].length);
 			gameObject.SetActive(false);
 		}
-		yield break;
 	}
 
 	public virtual void checkBullets()
@@ -258,7 +253,6 @@ public class GunJS : MonoBehaviour
 			SilencerOn = true;
 		}
 		canShoot = true;
-		yield break;
 	}
 
 	/// <summary>
@@ -325,7 +319,6 @@ public class GunJS : MonoBehaviour
 		yield return new WaitForSeconds(Weapon.animation[animName].length);
 		canShoot = true;
 		Weapon.animation.CrossFade("idle2");
-		yield break;
 	}
 
 	public virtual void Aim()
@@ -423,7 +416,6 @@ public class GunJS : MonoBehaviour
 				StartCoroutine(callReloadAgain());
 			}
 		}
-		yield break;
 	}
 
 	public virtual System.Collections.IEnumerator ReloadShotgun()
@@ -491,7 +483,6 @@ public class GunJS : MonoBehaviour
 				StartCoroutine(callReloadAgain());
 			}
 		}
-		yield break;
 	}
 
 	public virtual System.Collections.IEnumerator callReloadAgain()
@@ -506,7 +497,6 @@ public class GunJS : MonoBehaviour
 			yield break;
 		}
 		reloadAgainShotgun();
-		yield break;
 	}
 
 	public virtual void reloadAgainShotgun()
@@ -600,7 +590,6 @@ public class GunJS : MonoBehaviour
 		StartCoroutine(playAudio.PlayAudio());
 		yield return new WaitForSeconds(1);
 		alreadyShelled = false;
-		yield break;
 	}
 
 	public virtual System.Collections.IEnumerator wait()
@@ -616,7 +605,6 @@ public class GunJS : MonoBehaviour
 			yield return new WaitForSeconds(Weapon.animation["reject"].length);
 		}
 		canShoot = true;
-		yield break;
 	}
 
 	public virtual void notShooting()
@@ -635,7 +623,6 @@ public class GunJS : MonoBehaviour
 		muzzleFlash[weaponIndex].SetActive(true);
 		yield return new WaitForSeconds(0.05f);
 		muzzleFlash[weaponIndex].SetActive(false);
-		yield break;
 	}
 
 	public virtual void Main()

@@ -27,7 +27,6 @@ public class KeyScript : MonoBehaviour
 		GameMaster.gotKey();
 		// Destroyed only after GameMaster has been notified.
 		Destroy(gameObject);
-		yield break;
 	}
 
 	public virtual void Main()

@@ -209,7 +209,6 @@ public class MenuScript : MonoBehaviour
         Choosable.animation["firstOptions"].time = 0f;
         Choosable.animation["firstOptions"].speed = 1f;
         Choosable.animation.Play("firstOptions");
-        yield break;
     }
 
     /// <summary>
